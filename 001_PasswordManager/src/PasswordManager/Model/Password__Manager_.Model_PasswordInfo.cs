@@ -1,0 +1,243 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+using System.ComponentModel.DataAnnotations.Schema;
+using System.Runtime.CompilerServices;
+using HelperLibrary;
+
+namespace PasswordManager.Model
+{
+	/// <summary>
+	/// Stored password entry plus unsaved display copies. Change notices come only from the _Show
+	/// copies, since the stored properties assign their fields directly.
+	/// </summary>
+	public class PasswordInfo : NotifyPropertyChanged
+	{
+		private string id;
+		private string no;
+		private string name;
+		private string pswd;
+		private string url;
+		private string remark;
+		private string noShow;
+		private string nameShow;
+		private string pswdShow;
+		private string urlShow;
+		private string remarkShow;
+		private DateTime? createTime;
+		private DateTime? lastEditTime;
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public PasswordInfo()
+		{
+		}
+
+		/// <summary>
+		/// Primary key of at most 36 characters, assigned by the caller.
+		/// </summary>
+		[MaxLength(36)]
+		[Key]
+		public string ID
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return this.id;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				this.id = value;
+			}
+		}
+
+		/// <summary>
+		/// Each stored text column allows up to 200 characters.
+		/// </summary>
+		[MaxLength(200)]
+		public string NO
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return this.no;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				this.no = value;
+			}
+		}
+
+		[MaxLength(200)]
+		public string Name
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return this.name;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				this.name = value;
+			}
+		}
+
+		[MaxLength(200)]
+		public string PSWD
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return this.pswd;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				this.pswd = value;
+			}
+		}
+
+		[MaxLength(200)]
+		public string URL
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return this.url;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				this.url = value;
+			}
+		}
+
+		[MaxLength(200)]
+		public string Remark
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return this.remark;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				this.remark = value;
+			}
+		}
+
+		/// <summary>
+		/// Both times are nullable, so rows saved without them read back as null.
+		/// </summary>
+		public DateTime? CreateTime
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return this.createTime;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				this.createTime = value;
+			}
+		}
+
+		public DateTime? LastEditTime
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return this.lastEditTime;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				this.lastEditTime = value;
+			}
+		}
+
+		/// <summary>
+		/// The _Show copies are not mapped. They start null, nothing here fills them from the
+		/// stored values, and editing one leaves its stored twin unchanged.
+		/// </summary>
+		[NotMapped]
+		public string NO_Show
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return this.noShow;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				// The name passed must match the property name exactly, or views listening for
+				// this property will not refresh.
+				this.SetProperty(ref this.noShow, value, "NO_Show");
+			}
+		}
+
+		[NotMapped]
+		public string Name_Show
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return this.nameShow;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				this.SetProperty(ref this.nameShow, value, "Name_Show");
+			}
+		}
+
+		[NotMapped]
+		public string PSWD_Show
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return this.pswdShow;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				this.SetProperty(ref this.pswdShow, value, "PSWD_Show");
+			}
+		}
+
+		[NotMapped]
+		public string URL_Show
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return this.urlShow;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				this.SetProperty(ref this.urlShow, value, "URL_Show");
+			}
+		}
+
+		[NotMapped]
+		public string Remark_Show
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return this.remarkShow;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				this.SetProperty(ref this.remarkShow, value, "Remark_Show");
+			}
+		}
+	}
+}
