@@ -30,7 +30,7 @@ namespace PasswordManager.ViewModel
         public bool IsLoading
         {
             get { return _isLoading; }
-            set { this.OnPropertyChanging(ref _isLoading, value, "IsLoading"); }
+            set { this.SetProperty(ref _isLoading, value, "IsLoading"); }
         }
 
         #region 私有方法
