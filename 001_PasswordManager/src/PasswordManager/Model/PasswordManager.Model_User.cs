@@ -16,7 +16,6 @@ namespace PasswordManager.Model
 		private string userCode;
 		private string userName;
 		private string userPswd;
-		private string userPswdText;
 		private string remark;
 		private DateTime? lastLoginTime;
 
@@ -109,8 +108,7 @@ namespace PasswordManager.Model
 		}
 
 		/// <summary>
-		/// Not mapped, so this text never reaches the database and is empty again after a reload;
-		/// UserPswd is the stored column.
+		/// Not mapped itself: it reads and writes the stored UserPswd column.
 		/// </summary>
 		[NotMapped]
 		public string User_Pswd
@@ -118,12 +116,12 @@ namespace PasswordManager.Model
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return this.userPswdText;
+				return this.userPswd;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				this.userPswdText = value;
+				this.userPswd = value;
 			}
 		}
 

@@ -7,8 +7,8 @@ using HelperLibrary;
 namespace PasswordManager.Model
 {
 	/// <summary>
-	/// Stored password entry plus unsaved display copies. Change notices come only from the _Show
-	/// copies, since the stored properties assign their fields directly.
+	/// Stored password entry and its _Show views of the same values. Change notices come only from
+	/// the _Show properties, since the stored properties assign their fields directly.
 	/// </summary>
 	public class PasswordInfo : NotifyPropertyChanged
 	{
@@ -18,11 +18,6 @@ namespace PasswordManager.Model
 		private string pswd;
 		private string url;
 		private string remark;
-		private string noShow;
-		private string nameShow;
-		private string pswdShow;
-		private string urlShow;
-		private string remarkShow;
 		private DateTime? createTime;
 		private DateTime? lastEditTime;
 
@@ -160,8 +155,7 @@ namespace PasswordManager.Model
 		}
 
 		/// <summary>
-		/// The _Show copies are not mapped. They start null, nothing here fills them from the
-		/// stored values, and editing one leaves its stored twin unchanged.
+		/// The _Show properties are not mapped: each reads and writes its stored twin's field.
 		/// </summary>
 		[NotMapped]
 		public string NO_Show
@@ -169,14 +163,14 @@ namespace PasswordManager.Model
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return this.noShow;
+				return this.no;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				// The name passed must match the property name exactly, or views listening for
 				// this property will not refresh.
-				this.SetProperty(ref this.noShow, value, "NO_Show");
+				this.SetProperty(ref this.no, value, "NO_Show");
 			}
 		}
 
@@ -186,12 +180,12 @@ namespace PasswordManager.Model
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return this.nameShow;
+				return this.name;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				this.SetProperty(ref this.nameShow, value, "Name_Show");
+				this.SetProperty(ref this.name, value, "Name_Show");
 			}
 		}
 
@@ -201,12 +195,12 @@ namespace PasswordManager.Model
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return this.pswdShow;
+				return this.pswd;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				this.SetProperty(ref this.pswdShow, value, "PSWD_Show");
+				this.SetProperty(ref this.pswd, value, "PSWD_Show");
 			}
 		}
 
@@ -216,12 +210,12 @@ namespace PasswordManager.Model
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return this.urlShow;
+				return this.url;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				this.SetProperty(ref this.urlShow, value, "URL_Show");
+				this.SetProperty(ref this.url, value, "URL_Show");
 			}
 		}
 
@@ -231,12 +225,12 @@ namespace PasswordManager.Model
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-				return this.remarkShow;
+				return this.remark;
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
-				this.SetProperty(ref this.remarkShow, value, "Remark_Show");
+				this.SetProperty(ref this.remark, value, "Remark_Show");
 			}
 		}
 	}
