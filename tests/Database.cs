@@ -1,10 +1,7 @@
 using System;
-using System.ComponentModel;
 using System.Data.Entity;
 using System.IO;
 using System.Runtime.CompilerServices;
-using System.Threading;
-using PasswordManager.ViewModel;
 using Stubs;
 using Xunit;
 
@@ -24,27 +21,6 @@ namespace PasswordManager.Tests
         {
             File.Delete(FilePath);
             DbConfiguration.SetConfiguration(new SqliteConfiguration());
-        }
-
-        /// <summary>
-        /// Runs a job that starts a Refresh and waits for IsLoading to go back to false.
-        /// </summary>
-        public static void WaitRefresh(PasswordInfoViewModel vm, Action job)
-        {
-            using (var done = new ManualResetEventSlim())
-            {
-                PropertyChangedEventHandler handler = (s, e) => { if (e.PropertyName == "IsLoading" && !vm.IsLoading) done.Set(); };
-                vm.PropertyChanged += handler;
-                try
-                {
-                    job();
-                    Assert.True(done.Wait(TimeSpan.FromSeconds(30)), "Refresh did not end");
-                }
-                finally
-                {
-                    vm.PropertyChanged -= handler;
-                }
-            }
         }
     }
 }

@@ -27,8 +27,8 @@ namespace PasswordManager.Tests
             UserViewModel.Init();
             var vm = new PasswordInfoViewModel();
             PasswordInfo second = Entry("t2", "mail"), first = Entry("t1", "bank");
-            Database.WaitRefresh(vm, () => vm.Add(second));
-            Database.WaitRefresh(vm, () => vm.Add(first));
+            Program.WaitRefresh(vm, () => vm.Add(second));
+            Program.WaitRefresh(vm, () => vm.Add(first));
 
             var records = Ours(vm, first, second);
             Assert.Equal(new[] { "t1", "t2" }, records.Select(r => r.NO_Show));
@@ -40,7 +40,7 @@ namespace PasswordManager.Tests
             vm.SelectedRecord.PropertyChanged += (s, e) => changes.Add(e.PropertyName);
             vm.Edit(Entry("t3", "mail2"));
             Assert.Equal(new[] { "NO_Show", "Name_Show", "PSWD_Show", "URL_Show", "Remark_Show" }, changes);
-            Database.WaitRefresh(vm, vm.Refresh);
+            Program.WaitRefresh(vm, vm.Refresh);
             var edited = Ours(vm, first, second)[1];
             Assert.Equal(new[] { "t3", "mail2", "pt3" }, new[] { edited.NO_Show, edited.Name_Show, edited.PSWD_Show });
             Assert.NotNull(edited.LastEditTime);
@@ -54,7 +54,7 @@ namespace PasswordManager.Tests
             }
 
             vm.SelectedRecord = Ours(vm, first, second)[1];
-            Database.WaitRefresh(vm, vm.Delete);
+            Program.WaitRefresh(vm, vm.Delete);
             Assert.Equal(new[] { "t1" }, Ours(vm, first, second).Select(r => r.NO_Show));
         }
 
@@ -77,7 +77,7 @@ namespace PasswordManager.Tests
 
                 var vm = new PasswordInfoViewModel();
                 Console.SetError(shown);
-                Database.WaitRefresh(vm, vm.Refresh);
+                Program.WaitRefresh(vm, vm.Refresh);
                 Assert.False(vm.IsLoading);
                 Assert.NotEqual("", shown.ToString());
             }
