@@ -15,9 +15,11 @@ namespace Stubs
     {
         public static readonly SqliteProviderServices Instance = new SqliteProviderServices();
 
+        private const string ManifestToken = "2008";
+
         protected override string GetDbProviderManifestToken(DbConnection connection)
         {
-            return "2008";
+            return ManifestToken;
         }
 
         protected override DbProviderManifest GetDbProviderManifest(string manifestToken)
@@ -38,7 +40,7 @@ namespace Stubs
         protected override void DbCreateDatabase(DbConnection connection, int? commandTimeout, StoreItemCollection storeItemCollection)
         {
             using (var sqlite = new SqliteConnection(connection.ConnectionString))
-            using (var command = new SqliteCommand(this.DbCreateDatabaseScript("2008", storeItemCollection), sqlite))
+            using (var command = new SqliteCommand(this.DbCreateDatabaseScript(ManifestToken, storeItemCollection), sqlite))
             {
                 sqlite.Open();
                 command.ExecuteNonQuery();
@@ -53,7 +55,7 @@ namespace Stubs
         /// <summary>
         /// Rewrites the SQL Server text that EF generates into SQLite's dialect.
         /// </summary>
-        public static string ToSqlite(string sql)
+        private static string ToSqlite(string sql)
         {
             Match top = Regex.Match(sql, @"^\s*SELECT TOP \((\w+)\)");
             if (top.Success)
