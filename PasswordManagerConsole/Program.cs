@@ -59,7 +59,7 @@ namespace PasswordManager
             }
             output.WriteLine("登录成功");
             var vm = new PasswordInfoViewModel();
-            vm.PropertyChanged += (s, e) => { if (e.PropertyName == "Records") Print(vm, output); };
+            vm.PropertyChanged += (s, e) => { if (e.PropertyName == "Records") { vm.SelectedRecord = null; Print(vm, output); } };
             WaitRefresh(vm, vm.Refresh);
             return vm;
         }
@@ -81,7 +81,7 @@ namespace PasswordManager
                     vm.SelectedRecord = vm.Records.Cast<PasswordInfo>().FirstOrDefault(r => r.NO_Show == args[1]);
                     output.WriteLine(vm.IsSelected ? "已选中：" + args[1] : "没有编号为 " + args[1] + " 的记录");
                     break;
-                case "edit" when args.Length >= 5:
+                case "edit" when args.Length >= 5 && vm.IsSelected:
                     vm.Edit(Fill(new PasswordInfo(), args));
                     Print(vm, output);
                     break;
