@@ -21,11 +21,6 @@ namespace PasswordManager.Model
 		private DateTime? createTime;
 		private DateTime? lastEditTime;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		public PasswordInfo()
-		{
-		}
-
 		/// <summary>
 		/// Primary key of at most 36 characters, assigned by the caller.
 		/// </summary>

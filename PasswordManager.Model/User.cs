@@ -19,11 +19,6 @@ namespace PasswordManager.Model
 		private string remark;
 		private DateTime? lastLoginTime;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		public User()
-		{
-		}
-
 		/// <summary>
 		/// Primary key of at most 36 characters; nothing here generates it, so it must be set
 		/// before the row is saved.
