@@ -8,7 +8,7 @@ using HelperLibrary;
 
 namespace PasswordManager.ViewModel
 {
-    public class PasswordInfoViewModel : HelperLibrary.NotifyPropertyChanged
+    public class PasswordInfoViewModel : NotifyPropertyChanged
     {
         public IEnumerable Records { get; private set; }
 
@@ -37,13 +37,12 @@ namespace PasswordManager.ViewModel
         private void refresh()
         {
             this.IsLoading = true;
-            System.Threading.Thread.Sleep(123);
+            Thread.Sleep(123);
             try
             {
                 using (DbContext ctx = new DbContext())
                 {
-                    var query = ctx.PasswordInfos.Select(r => r);
-                    this.Records = query.ToList().OrderBy(r => r.NO_Show);
+                    this.Records = ctx.PasswordInfos.ToList().OrderBy(r => r.NO_Show);
                 }
                 this.OnPropertyChanged("Records");
             }
@@ -61,8 +60,7 @@ namespace PasswordManager.ViewModel
         #region 公开方法
         public void Refresh()
         {
-            Thread trh = new Thread(refresh);
-            trh.Start();
+            new Thread(refresh).Start();
         }
 
         public void Add(PasswordInfo model)

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using PasswordManager.Model;
 using HelperLibrary;
@@ -65,7 +64,7 @@ namespace PasswordManager.ViewModel
             {
                 using (DbContext ctx = new DbContext())
                 {
-                    List<User> list = ctx.Users.ToList();
+                    ctx.Users.ToList();
                 }
             }
             catch(Exception ex)
